@@ -30,16 +30,13 @@ public class TimeManager : MonoBehaviour
         PlayerPrefs.Save();
     }
 
-    /// <summary>
-    /// Hours, Minutes and Seconds are components, so days drop out: 26 hours shows as 2 Stunden.
-    /// </summary>
     void OnGUI()
     {
         // OnGUI can run several times per frame, and each run recomputes this from the clock.
         TimeSpan timePassed = DateTime.Now - lastTime;
 
         // Format the passed time as a string
-        string timeString = string.Format("{0} Stunden, {1} Minuten, {2} Sekunden", timePassed.Hours, timePassed.Minutes, timePassed.Seconds);
+        string timeString = string.Format("{0} Stunden, {1} Minuten, {2} Sekunden", (int)timePassed.TotalHours, timePassed.Minutes, timePassed.Seconds);
 
         // Display the passed time
         GUI.Label(new Rect(10, 10, 600, 20), "Vergangene Zeit: " + timeString + "Sekunden: ");
