@@ -63,7 +63,8 @@ public class WheatField : MonoBehaviour
             PlayerPrefs.Save();
             Debug.Log("PlayerPrefs wurden gelöscht!");
             CancelInvoke("HarvestWheat");
-            // Restarts after DeleteAll, so no saved end time exists and the count is not reloaded;
+            wheatCount = 0;
+            // Restarts after DeleteAll, so no saved end time exists and the count starts again from 0;
             // CancelInvoke above avoids a second repeating harvest.
             Start();
     }

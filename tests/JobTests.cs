@@ -112,16 +112,20 @@ public class JobTests
     }
 
     [Fact]
-    public void LöschenDeletesTheSavedKeysAndKeepsOneRepeatingHarvest()
+    public void LöschenDeletesTheSavedKeysAndKeepsOneRepeatingHarvestFromZero()
     {
         PlayerPrefs.SetString("GameEndTime", DateTime.Now.Ticks.ToString());
+        PlayerPrefs.SetInt("WheatCount", 5);
         var field = new WheatField { harvestText = new TMP_Text() };
         field.SendMessage("Start");
+        Assert.True(SpinWait.SpinUntil(() => field.harvestText.text != null, 2000));
         field.SendMessage("löschen");
 
         Assert.Contains("PlayerPrefs wurden gelöscht!", output.ToString());
         Assert.False(PlayerPrefs.HasKey("GameEndTime"));
         Assert.Single(field.invokes);
+        Assert.True(SpinWait.SpinUntil(() => field.harvestText.text == "Ernte: 1 Säcke Weizen", 2000));
+        Assert.Equal(1, PlayerPrefs.GetInt("WheatCount", 0));
         field.CancelInvoke("HarvestWheat");
     }
 
